@@ -1,0 +1,1 @@
+namespace PrileBex { public delegate void ProgressBarHandler(int min, int max, int value); }
