@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using ManagedWifi;
 using System.IO;   //for streamwriter
 using System.Reflection;
 using Ionic.Zip;
@@ -325,6 +324,7 @@ namespace PrileBex
                 }
                 else
                 {
+                    setupCalibrationRange(tempFixtype);
                     if (tempFixtype != FixtureType.DAYLIGHT && tempFixtype != FixtureType.TUNGSTEN)
                         benderType = true;
                     if (benderType)

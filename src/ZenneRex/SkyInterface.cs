@@ -1584,4 +1584,12 @@ namespace ZenneRex
         }
 
     }
+    public class SkyInterfaceException : Exception
+    {
+        public SkyInterfaceException() { }
+        public SkyInterfaceException(string message) : base(message) { }
+        public SkyInterfaceException(string format, params object[] args) : base(string.Format(format, args)) { }
+        public SkyInterfaceException(string message, Exception innerException) : base(message, innerException) { }
+        public SkyInterfaceException(string format, Exception innerException, params object[] args) : base(string.Format(format, args), innerException) { }
+    }
 }

@@ -14,6 +14,7 @@ namespace ZenneRex
         public frmProgramSettings(DefaultProperties aProperties)
         {
             InitializeComponent();
+            gProperties = aProperties;
             initialiseProperties(aProperties);
         }
 
@@ -24,8 +25,6 @@ namespace ZenneRex
         private void initialiseProperties(DefaultProperties aProperties)
         {
             serialPort1 = new System.IO.Ports.SerialPort();
-
-            gProperties = aProperties;
 
             txtComMinolta.Text = aProperties.MinoltaCommPort;
             txtCommUpload.Text = aProperties.SkyCommPort;

@@ -115,6 +115,7 @@ namespace ZenneRex
                 Serializer.saveObjectToFile(gProperties.TestParametersFile, gTestParameters);
                 MessageBox.Show(ex.Message + "\n\n\rDefault Test Parameters Restored", "TEST PARAMETERS RESTORED");
             }
+            gTestParameters.UpgradeFirmwareFile = gProperties.UpgradeFirmwareFile;
         }
 
         public void updateLogFileAndPrintReportText(string logFile, string textToAdd)
