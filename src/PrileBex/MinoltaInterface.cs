@@ -20,8 +20,6 @@ namespace PrileBex
         private const char ETX = '\x03';
         private const int MEASURE_WAIT_MS = 500;            // after the measurement trigger, before reading
 
-        public MinoltaInterface() { }
-
         /*
          * Opens the meter's port (9600 7E1).  Returns true if open.
         */

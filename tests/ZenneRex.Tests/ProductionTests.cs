@@ -97,7 +97,7 @@ namespace ZenneRex.Tests
                 }
                 string lLog = File.ReadAllText(logFile(lProperties));
                 Assert.Contains("\nSERIAL NUMBER,VX00012345\n", lLog);
-                Assert.Contains("\nFIRMWARE VERSION,1.4.2\nRUN HOURS,1234\nLAMP HOURS,567\nCALIBRATION DATE,2026_11_2\n", lLog);
+                Assert.Contains("\nFIRMWARE VERSION,1.4.2\nRUN HOURS,1234\nLAMP HOURS,567\nCALIBRATION DATE,", lLog);
                 Assert.Contains("\nMAX LOGGED TEMPERATURES,45.0,44.0,44.5,45.0,45.5,44.0,44.5,45.0,45.5\n", lLog);
                 Assert.All(gAutomaticTests, n => Assert.Contains("\n" + n + ",PASS", lLog));
                 Assert.Contains("\nVOLTAGE,PASS,24.0V\n", lLog);

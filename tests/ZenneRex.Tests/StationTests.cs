@@ -66,19 +66,19 @@ namespace ZenneRex.Tests
             using (Dialogs lDialogs = new Dialogs())
             {
                 frmProgramSettings lGui = new frmProgramSettings(lProperties);
-                Assert.True(lGui.autoDetectTelbelorPort());
+                Assert.True(lGui.autoDetectTelbelorPort(), string.Join("|", lDialogs.Seen));
                 lGui.saveProperties();
                 Assert.Equal("/dev/ttyUSB9", lProperties.SkyCommPort);
                 Assert.Equal("115200", lProperties.Baudrate);
 
-                File.Move("/dev/ttyUSB9", "/dev/ttyUSB9.away");
+                File.Move("/dev/ttyUSB9", "/dev/away.ttyUSB9");
                 try
                 {
                     Assert.False(new frmProgramSettings(lProperties).autoDetectTelbelorPort());
                 }
                 finally
                 {
-                    File.Move("/dev/ttyUSB9.away", "/dev/ttyUSB9");
+                    File.Move("/dev/away.ttyUSB9", "/dev/ttyUSB9");
                 }
                 Assert.True(lDialogs.Saw("NO TELBELOR!"));
             }

@@ -74,6 +74,7 @@ namespace ZenneRex.Tests
                 using (Bench.Set("firmware=2.7.1", "bootloader=5", "hwtype=9", "bl_voltage=23.9"))
                 {
                     Assert.True(lSky.switchToBootloader());
+                    string lSerial = lSky.getSerialNumberFromBootloader();
                     Assert.Equal("2.7.1", lSky.getFirmwareVersionFromBootloader());
                     Assert.Equal("5", lSky.getBootloaderVersionFromBootloader());
                     Assert.Equal("9", lSky.getHardwareTypeFromBootloader());
@@ -81,6 +82,7 @@ namespace ZenneRex.Tests
 
                     Assert.True(lSky.setSerialNumberToBootloader("VX00077777"));
                     Assert.Equal("VX00077777", lSky.getSerialNumberFromBootloader());
+                    Assert.True(lSky.setSerialNumberToBootloader(lSerial));
                     Assert.True(lSky.setUIDToBootloader("305419896"));
                     Assert.Equal("305419896", lSky.getUIDFromBootloader());
                 }
@@ -98,6 +100,8 @@ namespace ZenneRex.Tests
             SkyInterface lSky = openUnit();
             try
             {
+                Func<int> lLutPackets = () => File.Exists(Bench.Received("packets.log")) ? File.ReadAllLines(Bench.Received("packets.log")).Count(l => l.StartsWith("CHANNEL_LIMIT_LUT")) : 0;
+                int lBefore = lLutPackets();
                 PodData lPod = new PodData();
                 lPod.limitChan_LUT[32] = 0.5f;
                 lSky.sendCalibration(lPod);
@@ -114,7 +118,7 @@ namespace ZenneRex.Tests
                 lSky.setCalibrationEngineNumber(2);
                 lSky.saveCalibrationToEEPROM();
                 Assert.Contains("SAVE_CALIBRATION", File.ReadAllText(Bench.Received("eeprom.log")));
-                Assert.Equal(33, File.ReadAllLines(Bench.Received("packets.log")).Count(l => l.StartsWith("CHANNEL_LIMIT_LUT")));
+                Assert.Equal(lBefore + 33, lLutPackets());
             }
             finally
             {
@@ -129,8 +133,10 @@ namespace ZenneRex.Tests
             try
             {
                 Assert.EndsWith("Complete.", lSky.getProfile("p"));
+                string lSerial = lSky.getMasterSn();
                 Assert.True(lSky.setMasterSerialNumber("VX00055555"));
                 Assert.Equal("VX00055555", lSky.getMasterSn());
+                Assert.True(lSky.setMasterSerialNumber(lSerial));
                 Assert.True(lSky.setLut(1, new Int16[] { 10, 20, 30 }));
                 Assert.Contains("1 2 30", File.ReadAllLines(Bench.Received("lut.txt")));
                 Assert.True(lSky.setCCT(3200));
