@@ -27,11 +27,15 @@ namespace ZenneRex
             int lChars;
             int lLines;
             string lRemaining = TextToPrint.Substring(gPosition);
-            SizeF lArea = new SizeF(e.MarginBounds.Width, e.MarginBounds.Height - PrinterFont.GetHeight(e.Graphics));
+
+            // Lay out in points, as the font; the margins are in hundredths of an inch
+            e.Graphics.PageUnit = GraphicsUnit.Point;
+            RectangleF lBounds = new RectangleF(e.MarginBounds.X * 0.72f, e.MarginBounds.Y * 0.72f, e.MarginBounds.Width * 0.72f, e.MarginBounds.Height * 0.72f);
+            SizeF lArea = new SizeF(lBounds.Width, lBounds.Height - PrinterFont.GetHeight(e.Graphics));
 
             // How much of the remaining text fits on this page, wrapped at words
             e.Graphics.MeasureString(lRemaining, PrinterFont, lArea, StringFormat.GenericTypographic, out lChars, out lLines);
-            e.Graphics.DrawString(lRemaining.Substring(0, lChars), PrinterFont, Brushes.Black, e.MarginBounds, StringFormat.GenericTypographic);
+            e.Graphics.DrawString(lRemaining.Substring(0, lChars), PrinterFont, Brushes.Black, lBounds, StringFormat.GenericTypographic);
 
             gPosition += lChars;
             e.HasMorePages = gPosition < TextToPrint.Length;

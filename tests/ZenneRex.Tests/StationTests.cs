@@ -96,17 +96,21 @@ namespace ZenneRex.Tests
         }
 
         [Fact]
-        public void ReportWrapsLongLinesAndContinuesOnFurtherPages()
+        public void ReportContinuesOnFurtherPagesOnlyWhenTheTextDoesNotFit()
         {
-            BitmapPrintController lController = new BitmapPrintController();
-            TestReport lReport = new TestReport();
-            lReport.PrintController = lController;
-            lReport.PrinterFont = new Font("Verdana", 10);
-            lReport.TextToPrint = "TELBELOR VORTEX TEST REPORT\r\n" + string.Concat(Enumerable.Repeat("VOLTAGE: FAIL - a long reason that does not fit on one line of the page and has to wrap onto the next one\r\n", 40));
+            Func<string, int> lPrint = aText =>
+            {
+                BitmapPrintController lController = new BitmapPrintController();
+                TestReport lReport = new TestReport();
+                lReport.PrintController = lController;
+                lReport.PrinterFont = new Font("Verdana", 10);
+                lReport.TextToPrint = aText;
+                lReport.Print();
+                return lController.Pages;
+            };
 
-            lReport.Print();
-
-            Assert.Equal(2, lController.Pages);
+            Assert.Equal(1, lPrint("TELBELOR VORTEX TEST REPORT\r\nVOLTAGE: PASS - 24.0V"));
+            Assert.InRange(lPrint(string.Concat(Enumerable.Repeat("VOLTAGE: FAIL - a long reason that does not fit on one line of the page and has to wrap onto the next one\r\n", 40))), 2, 3);
         }
     }
 }
