@@ -32,13 +32,12 @@ namespace ZenneRex.Tests
             Directory.Delete(aProperties.SkyTestPath, true);
         }
 
-        // Shows frmTests and runs it as the main window does, every test enabled but aDisabled (the bench's unit has
-        // LumenRadio, not show DMX). The PC hears the reference network at -40 dBm. frmTests' own YES/NO prompts are
+        // Shows frmTests and runs it as the main window does, the default tests enabled but aDisabled. The PC hears the reference network at -40 dBm. frmTests' own YES/NO prompts are
         // answered: the unit is silent (YES), the port LEDs are not all lit (NO). The caller disposes the window.
         private static frmTests runTests(DefaultProperties aProperties, bool aManual, params string[] aDisabled)
         {
             TestParameters lParameters = new TestParameters { PCSelectedBSSID = "020000000001", PCSelectedSSID = "TestBench WiFi 0001" };
-            foreach (string lTest in aDisabled.Concat(new[] { "ShowDmxRunTest" }))
+            foreach (string lTest in aDisabled)
             {
                 typeof(TestParameters).GetField(lTest).SetValue(lParameters, false);
             }
