@@ -18,6 +18,10 @@ namespace ZenneRex
         public bool openPort(String aComPort, String aBaudRate)
         {
             // Open the Com Port:
+            if (serialPort != null && serialPort.IsOpen)
+            {
+                serialPort.Close();     // Opened before: give the port up before opening it again
+            }
             serialPort = new SerialPort();
             if (!serialPort.IsOpen)
             {
@@ -127,8 +131,8 @@ namespace ZenneRex
                     // Increase the timeout value temporarily
                     serialPort.ReadTimeout = aTimeoutMs;
 
-                    //Read the line
-                    lineRead = serialPort.ReadLine().Trim();
+                    //Read the line, keeping its return carriage for the replace below
+                    lineRead = serialPort.ReadLine();
 
                     fullRead += lineRead;
 
@@ -138,7 +142,7 @@ namespace ZenneRex
                 {
                     MessageBox.Show(e.Message, "ERROR");
                     fullRead = e.Message;
-
+                    break;
                 }
 
             }
@@ -1068,7 +1072,7 @@ namespace ZenneRex
             cp.buildCreampacket(ePacketType.SOURCE_PROFILE, (byte)2, aPodData.BLU_LedData.x_slope, aPodData.BLU_LedData.y_slope, aPodData.BLU_LedData.lm_slope, (byte)aPodData.BLU_LedData.TJ_rise, (byte)aPodData.BLU_LedData.TJ_norm);
             sendCreampacket(cp, true);
             // WHT SOURCE_PROFILE
-            cp.buildCreampacket(ePacketType.SOURCE_PROFILE, (byte)3, aPodData.WHT_LedData.x_slope, aPodData.WHT_LedData.y_slope, aPodData.WHT_LedData.lm_slope, (byte)aPodData.WHT_LedData.TJ_rise, (byte)aPodData.RED_LedData.TJ_norm);
+            cp.buildCreampacket(ePacketType.SOURCE_PROFILE, (byte)3, aPodData.WHT_LedData.x_slope, aPodData.WHT_LedData.y_slope, aPodData.WHT_LedData.lm_slope, (byte)aPodData.WHT_LedData.TJ_rise, (byte)aPodData.WHT_LedData.TJ_norm);
             sendCreampacket(cp, true);
 
             // RED SOURCE_ARRAY_POWER
@@ -1172,7 +1176,7 @@ namespace ZenneRex
             cp.buildCreampacket(ePacketType.SOURCE_PROFILE, (byte)2, aSky.PodDataTotal.BLU_LedData.x_slope, aSky.PodDataTotal.BLU_LedData.y_slope, aSky.PodDataTotal.BLU_LedData.lm_slope, (byte)aSky.PodDataTotal.BLU_LedData.TJ_rise, (byte)aSky.PodDataTotal.BLU_LedData.TJ_norm);
             sendCreampacket(cp, true);
             // WHT SOURCE_PROFILE
-            cp.buildCreampacket(ePacketType.SOURCE_PROFILE, (byte)3, aSky.PodDataTotal.WHT_LedData.x_slope, aSky.PodDataTotal.WHT_LedData.y_slope, aSky.PodDataTotal.WHT_LedData.lm_slope, (byte)aSky.PodDataTotal.WHT_LedData.TJ_rise, (byte)aSky.PodDataTotal.RED_LedData.TJ_norm);
+            cp.buildCreampacket(ePacketType.SOURCE_PROFILE, (byte)3, aSky.PodDataTotal.WHT_LedData.x_slope, aSky.PodDataTotal.WHT_LedData.y_slope, aSky.PodDataTotal.WHT_LedData.lm_slope, (byte)aSky.PodDataTotal.WHT_LedData.TJ_rise, (byte)aSky.PodDataTotal.WHT_LedData.TJ_norm);
             sendCreampacket(cp, true);
 
             cp.buildCreampacket(ePacketType.POD_SN, aSky.PodSerial1, aSky.PodSerial2, aSky.PodSerial3, aSky.PodSerial4, aSky.PodSerial5, aSky.PodSerial6);

@@ -1,5 +1,7 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.IO.Ports;
 using System.Linq;
 using System.Threading;
 using Xunit;
@@ -65,6 +67,39 @@ namespace ZenneRex.Tests
             }
         }
 
+        // A unit on a pty pair of the test's own, whose lines end in CR LF
+        [Fact]
+        public void ReplyUpToTheCompletionLineKeepsItsLinesAndEndsWhenNoneComes()
+        {
+            string lDir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+            Process lSocat = Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0,link=" + lDir + "/sky pty,raw,echo=0,link=" + lDir + "/unit") { UseShellExecute = false });
+            SerialPort lUnit = new SerialPort(lDir + "/unit");
+            SkyInterface lSky = new SkyInterface();
+            try
+            {
+                SpinWait.SpinUntil(() => File.Exists(lDir + "/sky") && File.Exists(lDir + "/unit"), 5000);
+                lUnit.Open();
+                lSky.openPort(lDir + "/sky", "115200");
+
+                lUnit.Write("Profile p\r\nA: 2700K 1000lx\r\nComplete.\r\n");
+                Assert.Equal("Profile p\r\nA: 2700K 1000lx\r\nComplete.\r\n", lSky.getTerminalCommandReplyDetectLine(1000, "Complete."));
+
+                lUnit.Write("Profile p\r\n");
+                using (Dialogs lDialogs = new Dialogs())
+                {
+                    string lReply = lSky.getTerminalCommandReplyDetectLine(300, "Complete.");
+                    Assert.Equal(new[] { "ERROR: " + lReply }, lDialogs.Seen);
+                }
+            }
+            finally
+            {
+                lSky.closeUpShop();
+                lUnit.Close();
+                lSocat.Kill();
+                Directory.Delete(lDir, true);
+            }
+        }
+
         [Fact]
         public void BootloaderIdentityGetAndSet()
         {
@@ -101,14 +136,22 @@ namespace ZenneRex.Tests
             try
             {
                 Func<int> lLutPackets = () => File.Exists(Bench.Received("packets.log")) ? File.ReadAllLines(Bench.Received("packets.log")).Count(l => l.StartsWith("CHANNEL_LIMIT_LUT")) : 0;
+                // The white source's profile (source 3) ends with its TJ_norm
+                Func<string> lWhiteProfile = () => File.ReadAllLines(Bench.Received("packets.log")).Last(l => l.StartsWith("SOURCE_PROFILE 03"));
                 int lBefore = lLutPackets();
                 PodData lPod = new PodData();
                 lPod.limitChan_LUT[32] = 0.5f;
+                lPod.RED_LedData.TJ_norm = 25;
+                lPod.WHT_LedData.TJ_norm = 77;
                 lSky.sendCalibration(lPod);
+                Assert.EndsWith("4D", lWhiteProfile());
 
                 SkyData lSkyData = new SkyData { PodSerial1 = 1001, PodSerial2 = 1002, PodSerial6 = 1006 };
                 lSkyData.PodDataTotal.AMB_LedData.lm_norm = 80;
+                lSkyData.PodDataTotal.RED_LedData.TJ_norm = 25;
+                lSkyData.PodDataTotal.WHT_LedData.TJ_norm = 78;
                 lSky.sendCalibration(lSkyData, 5);
+                Assert.EndsWith("4E", lWhiteProfile());
                 lSky.sendCalibration(lSkyData, 4);
                 Assert.Equal(new UInt32[] { 1001, 1002, 0, 0, 0, 1006 }, lSky.getPodSn());
 
