@@ -189,6 +189,13 @@ namespace ZenneRex
         }
         public void updateTestOnScreenAndLogfile(string testName, int testNumber, string testResult, string logFile)
         {
+            if (testNumber >= gNumberTest)
+            {
+                // No label left on screen for this test: log and report it only
+                updateLogFileAndPrintReportText(logFile, "\n" + testName + "," + testResult);
+                return;
+            }
+
             String[] theItems = testResult.Split(',');
 
             gTestName[testNumber].Text = testName;
@@ -226,6 +233,10 @@ namespace ZenneRex
         }
         public void updateTestOnScreen(string testName, int testNumber)
         {
+            if (testNumber >= gNumberTest)
+            {
+                return;
+            }
             gTestName[testNumber].Text = testName;
             gTestResult[testNumber].Text = "TESTING...";
             gTestResult[testNumber].ForeColor = System.Drawing.Color.Black;

@@ -32,14 +32,14 @@ namespace ZenneRex.Tests
             Directory.Delete(aProperties.SkyTestPath, true);
         }
 
-        // Shows frmTests and runs it as the main window does, the default tests enabled but aDisabled. The PC hears the reference network at -40 dBm. frmTests' own YES/NO prompts are
+        // Shows frmTests and runs it as the main window does, the default tests enabled but aSwitched switched over. The PC hears the reference network at -40 dBm. frmTests' own YES/NO prompts are
         // answered: the unit is silent (YES), the port LEDs are not all lit (NO). The caller disposes the window.
-        private static frmTests runTests(DefaultProperties aProperties, bool aManual, params string[] aDisabled)
+        private static frmTests runTests(DefaultProperties aProperties, bool aManual, params string[] aSwitched)
         {
             TestParameters lParameters = new TestParameters { PCSelectedBSSID = "020000000001", PCSelectedSSID = "TestBench WiFi 0001" };
-            foreach (string lTest in aDisabled)
+            foreach (string lTest in aSwitched)
             {
-                typeof(TestParameters).GetField(lTest).SetValue(lParameters, false);
+                typeof(TestParameters).GetField(lTest).SetValue(lParameters, !(bool)typeof(TestParameters).GetField(lTest).GetValue(lParameters));
             }
             Serializer.saveObjectToFile(aProperties.TestParametersFile, lParameters);
 
@@ -144,10 +144,11 @@ namespace ZenneRex.Tests
             DefaultProperties lProperties = properties(Bench.UnitPort);
             try
             {
-                // Every LED channel lit but channel 5
+                // Every LED channel lit but channel 5; with Show DMX and restore defaults, 26 tests for 24 places on screen
                 using (Dialogs lDialogs = new Dialogs((c, t) => (c == "LED CHANNELS") ? (t.Contains("CHANNEL 5") ? "No" : "Yes") : "OK"))
-                using (runTests(lProperties, true))
+                using (frmTests lGui = runTests(lProperties, true, "ShowDmxRunTest", "AutoRestoreDefaultsTest"))
                 {
+                    Assert.True(lGui.Controls.Find("lblComplete", true)[0].Visible);
                     Assert.Equal(6, lDialogs.Seen.Count(s => s.StartsWith("LED CHANNELS")));
                     Assert.True(lDialogs.Saw("KEYPAD"));
                     Dictionary<string, string> lShown = shown();
@@ -158,9 +159,11 @@ namespace ZenneRex.Tests
                     {
                         Assert.Equal("PASS", lShown[lTest]);
                     }
-                    Assert.All(lShown.Where(p => p.Key != "LED CHANNELS" && p.Key != "PORT PINS"), p => Assert.StartsWith("PASS", p.Value));
+                    Assert.All(lShown.Where(p => p.Key != "LED CHANNELS" && p.Key != "PORT PINS" && p.Key != "SHOW DMX"), p => Assert.StartsWith("PASS", p.Value));
                 }
                 string lLog = File.ReadAllText(logFile(lProperties));
+                Assert.Contains("\nSHOW DMX,FAIL,Show DMX not installed\n", lLog);
+                Assert.Contains("\nHRD I2C COMMS,PASS\nRESTORE DEFAULTS,PASS", lLog);
                 Assert.Contains("\nFAN 1 SPEED,2400\nFAN 2 SPEED,2450\nFAN 3 SPEED,2380\nFAN 4 SPEED,2420\nFANS,PASS\n", lLog);
                 Assert.Contains("\n48V DC POWER,PASS,48.1V\n", lLog);
 
