@@ -29,7 +29,7 @@ namespace PrileBex
 
         private static WlanClient PCWiFiClient = new WlanClient();
         private static List<FormWiFiNetwork.WiFiIF> WiFiNetworkList = new List<WiFiIF>();
-        private static bool bitScanReady = false;
+        private static volatile bool bitScanReady = false;
         
         public int WiFiNetWorkListUpdate()
         {
@@ -41,7 +41,7 @@ namespace PrileBex
                 {
                     for (int i = 0; i < listViewWiFiNetwork.Items.Count; i++)
                     {
-                        if (q.SSID == listViewWiFiNetwork.Items[i].SubItems[ItemsSSID].Text)
+                        if (q.BSSID == listViewWiFiNetwork.Items[i].SubItems[ItemsBSSID].Text)
                         {
                             listViewWiFiNetwork.Items[i].SubItems[ItemsRSSI].Text = q.RSSI.ToString();
                             listViewWiFiNetwork.Items[i].SubItems[ItemsSQ].Text = q.SQ.ToString();
@@ -85,6 +85,7 @@ namespace PrileBex
             WlanClient.WlanInterface[] interfaces = PCWiFiClient.Interfaces;
             if (PCWiFiClient.Interfaces.Count() >0)//Subscribe to the first network adapter's notifications and start a scan
             {
+                interfaces[0].WlanNotification -= frmConnectWifiAdaptor_WlanNotification;    // subscribed once, whichever form opens
                 interfaces[0].WlanNotification += new WlanClient.WlanInterface.WlanNotificationEventHandler(frmConnectWifiAdaptor_WlanNotification);
 
                 interfaces[0].Scan();
@@ -124,7 +125,9 @@ namespace PrileBex
             {
                 bitScanReady = false;
                 WiFiSignalScan();
-                while (bitScanReady == false) ;
+                int timeoutMs = 5000;                   // the adapter reports the scan complete within a few seconds
+                while (bitScanReady == false && timeoutMs-- > 0)
+                    System.Threading.Thread.Sleep(1);
                 WiFiNetworkList = GetWiFiNetworkList();
                 p = WiFiNetworkList.Count;
             }
@@ -289,6 +292,11 @@ namespace PrileBex
                 }
             }
             sReturn = sReturn.ToLower().Trim();
+            if (strOutput.IndexOf(sReturn) < 0)
+            {
+                p.WaitForExit();
+                return "FAIL";
+            }
             string strBSSIDFinding = strOutput.Substring(strOutput.IndexOf(sReturn));
             string strReceiveStrength = strBSSIDFinding.Substring(strBSSIDFinding.IndexOf("Signal"));
             strReceiveStrength = strReceiveStrength.Substring(strReceiveStrength.IndexOf(":"));
@@ -298,7 +306,7 @@ namespace PrileBex
             intSelectedRSSI_Form = (int_StrReceiveSignal - 200) / 2;          
             p.WaitForExit();
            
-            return "FAIL";
+            return "PASS";
         }
 
         public FormWiFiNetwork(DefaultProperties aProperties, TestParameters aParameters)
@@ -442,8 +450,10 @@ namespace PrileBex
             {
                 Serializer.saveObjectToFile(WiFiFormProperties.TestParametersFile, WiFiTestParameters);
             }
-            catch (Exception)
-            { }
+            catch (Exception er)
+            {
+                MessageBox.Show(er.Message);
+            }
         }
 
         private void button1_Click(object sender, EventArgs e)

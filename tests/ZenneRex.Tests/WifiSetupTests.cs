@@ -48,6 +48,7 @@ namespace ZenneRex.Tests
                 "020000000005,Fast5G,-30,99,5180000",
                 "020000000001,TestBench WiFi 0001,-45,90,2412000",
                 "0A00000000B3,alpha lab,-58,66,2472000",
+                "0A00000000B4,alpha lab,-62,60,2462000",
             });
             string lOldRadio = Environment.GetEnvironmentVariable("WIFI_NETWORKS_FILE");
             Environment.SetEnvironmentVariable("WIFI_NETWORKS_FILE", lRadio);
@@ -61,8 +62,16 @@ namespace ZenneRex.Tests
                 lWifi.Show(lSetup);
 
                 // The 2.4 GHz networks only, strongest first
-                Assert.Equal(new[] { "TestBench WiFi 0001", "alpha lab", "Bench AP Two" },
+                Assert.Equal(new[] { "TestBench WiFi 0001", "alpha lab", "alpha lab", "Bench AP Two" },
                     lWifi.listViewWiFiNetwork.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
+
+                // A new scan updates each access point's signal, two of one name too
+                File.WriteAllLines(lRadio, new[] { "020000000002,Bench AP Two,-71,39,2437000", "020000000001,TestBench WiFi 0001,-44,91,2412000",
+                    "0A00000000B3,alpha lab,-50,70,2472000", "0A00000000B4,alpha lab,-66,55,2462000" });
+                FormWiFiNetwork.WiFiSignalScan();
+                lWifi.WiFiNetWorkListUpdate();
+                Assert.Equal(new[] { "020000000001 91 -44", "0A00000000B3 70 -50", "0A00000000B4 55 -66", "020000000002 39 -71" },
+                    lWifi.listViewWiFiNetwork.Items.Cast<ListViewItem>().Select(i => i.SubItems[2].Text + " " + i.SubItems[4].Text + " " + i.SubItems[5].Text));
 
                 lWifi.listViewWiFiNetwork.Items[1].Selected = true;
                 ((RadioButton)lWifi.Controls.Find("radioButtonMaxPower", true)[0]).PerformClick();
