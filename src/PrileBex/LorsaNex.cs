@@ -49,6 +49,10 @@ namespace PrileBex
          * returns - True if the port is open.
         */
         public Boolean openPort(String aComPort, int aBaud){
+            if (serialPort != null && serialPort.IsOpen)
+            {
+                serialPort.Close();                         // Opened before: give the port up before opening it again
+            }
             serialPort = new SerialPort();
 
             if (!serialPort.IsOpen)
@@ -252,12 +256,20 @@ namespace PrileBex
             }
 
             // Receive the reply
-            lReply = serialPort.ReadLine();
-
-            // Sometimes i am getting a junk character, ignore this
-            if (lReply == "")
+            try
             {
                 lReply = serialPort.ReadLine();
+
+                // Sometimes i am getting a junk character, ignore this
+                if (lReply == "")
+                {
+                    lReply = serialPort.ReadLine();
+                }
+            }
+            catch
+            {
+                MessageBox.Show("Error receiving command from Telbelor, check connections");
+                return 0;
             }
 
             return Convert.ToUInt16(lReply);
@@ -709,11 +721,17 @@ namespace PrileBex
 
             if (frameSize == -1)                           // Check communications error
             {
+                HRD_exitBridgeMode();
                 return false;
             }
 
             // Reset the CRC on the controller
             reply = HRD_sendStart();                        // Resets the bootloader CRC
+            if (reply != BRIDGE_ACK)                        // Start refused, send nothing
+            {
+                HRD_exitBridgeMode();
+                return false;
+            }
 
             // Compute the remaining number of bytes
             remainingBytes = fileSize - currentPosition;
