@@ -354,10 +354,10 @@ namespace ELROTIA
         public static extern bool mk_senr_GetPeakSpRaw(int i, int exptime, ref int data);
 
         [DllImport(dllPath, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-        public static extern bool mk_Manual_DevMount(int i, ref char sname);
+        public static extern bool mk_Manual_DevMount(int i, StringBuilder sname);
 
         [DllImport(dllPath, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-        public static extern bool mk_Manual_DevUnMount(ref char sname);
+        public static extern bool mk_Manual_DevUnMount(StringBuilder sname);
 
         [DllImport(dllPath, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         public static extern bool mk_Manual_IsUPRDevice(int i, int timeout);
