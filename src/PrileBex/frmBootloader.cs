@@ -31,6 +31,7 @@ namespace PrileBex
                 hexindex.Add(i.ToString("X2"), (byte)i);
 
             List<byte> hexres = new List<byte>();
+            str = str.Trim().ToUpper();         // a file may end with a line break, or be written in lower case
             for (int i = 0; i < str.Length; i += 2) {
                 hexres.Add(hexindex[str.Substring(i, 2)]);
             }

@@ -175,6 +175,7 @@ namespace ZenneRex
                     }
                     catch (Exception er)
                     {
+                        serialPort1.Close();        // or every later port is skipped as still open
                         MessageBox.Show(er.Message);
                     }
                 }
