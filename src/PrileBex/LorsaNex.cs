@@ -578,7 +578,7 @@ namespace PrileBex
    
         private byte HRD_exitBridgeMode()
         {
-            HRD_sendCommand(0xef);                            // Send the exit command
+            HRD_sendCommand(BRIDGE_HRD_EXIT);                 // Send the exit command
             return HRD_getAckNackReply();
         }
 
