@@ -85,7 +85,7 @@ namespace ZenneRex
             float[] CRI = new float[16];
             int spectralBase = 380;
             int spectralEnd = 780;
-            float[] spectrum = new float[(int)(spectralEnd - spectralBase + 1)];
+            float[] spectrum = new float[spectralEnd - spectralBase + 1];
 
             for (j = 0; retryCount > 0; retryCount--)
             {
@@ -140,7 +140,7 @@ namespace ZenneRex
                     aData.TLCI = TLCI[0];
                     aData.CQS = CQS[0];
                     aData.TM30 = TM30[0];
-                    for (l = 0; l < ((int)(spectralEnd - spectralBase + 1)); l++)
+                    for (l = 0; l < (spectralEnd - spectralBase + 1); l++)
                     {
                         aData.spectrum[l] = spectrum[l];
                     }
