@@ -251,7 +251,7 @@ namespace PrileBex
                 foreach (Wlan.WlanBssEntry network in wlanBssEntries)
                 {
                     string strSSID = Encoding.ASCII.GetString(network.dot11Ssid.SSID, 0, (int)network.dot11Ssid.SSIDLength);
-                    byte[] array = (byte[])network.dot11Bssid;
+                    byte[] array = network.dot11Bssid;
                     string strBSSID = string.Empty;
                     for (int i = 0; i < array.Length; i++)
                     {
